@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class MultiresolutionObject : MonoBehaviour {
+	
+	private GUITexture texture ;
+	
+
+	// Use this for initialization
+	void Start () {
+		
+		// Needs a GUITexture here; pixelInset is converted through Utils once, at start.
+		texture = transform.GetComponent<GUITexture>();
+		texture.pixelInset = new Rect(
+			Utils.getX(texture.pixelInset.x),
+			Utils.getY(texture.pixelInset.y),
+			Utils.getX(texture.pixelInset.width),
+			Utils.getY(texture.pixelInset.height));
+		
+	}
+	
+	
+}
