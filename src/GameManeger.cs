@@ -124,8 +124,8 @@ public class GameManeger : MonoBehaviour {
 		}
 		miliseconds -= Time.deltaTime * 100f;
 		
-		// No zero padding: five seconds show as 1:5.
-		gameTimer.GetComponent<TextMesh>().text = string.Format("{0}:{1}", (int)minutes , (int)seconds);
+		// Seconds keep two digits: five seconds show as 1:05.
+		gameTimer.GetComponent<TextMesh>().text = string.Format("{0}:{1:00}", (int)minutes , (int)seconds);
 
 		increasePoints ();
 	}

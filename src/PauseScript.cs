@@ -55,8 +55,8 @@ public class PauseScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Flips the shared mute flag; the pause or play calls reach every AudioSource found in the
-	/// scene, including this one.
+	/// Flips the shared mute flag: sound on plays every AudioSource found in the scene, this one
+	/// included, and sound off pauses them.
 	/// </summary>
 	public void soundButtonClick(GameObject sender) {
 		AudioSource[] sounds = FindObjectsOfType<AudioSource>();
@@ -64,7 +64,7 @@ public class PauseScript : MonoBehaviour {
 		Debug.Log("in Sound Button");
 		if(audio.mute) {
 			for( int i=0;i<sounds.Length;i++){
-				sounds[i].Pause();
+				sounds[i].Play();
 			}
 			audio.mute = false;
 			
@@ -73,7 +73,7 @@ public class PauseScript : MonoBehaviour {
 			sr1.sprite = Resources.Load("sound_on_button",typeof(Sprite)) as Sprite;
 		} else {
 			for( int i=0;i<sounds.Length;i++){
-				sounds[i].Play();
+				sounds[i].Pause();
 			}
 			
 			SpriteRenderer sr = (SpriteRenderer) this.soundButton.transform.GetComponent<SpriteRenderer>();
