@@ -238,7 +238,7 @@ public class GameTests
 		Assert.Equal (1, player.forward.z, 4);
 		Run ("drag 300 300 500 400");
 		Assert.True (player.forward.x > 0.5f && player.forward.y > 0.1f);
-		Assert.NotEqual (new Vector3 (0, 0, 100), player.position);
+		Assert.True (player.position.x > 0 && player.position.z > 100);
 	}
 
 	[Fact]
