@@ -148,7 +148,6 @@ namespace UnityEngine
 		}
 	}
 
-	[System.AttributeUsage (System.AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : System.Attribute
 	{
 		public System.Type type;
@@ -256,6 +255,7 @@ namespace UnityEngine
 			Time.timeSinceLevelLoad = 0;
 			Input.touches = new Touch[0];
 			Input.mouseHeld = Input.mouseWasHeld = false;
+			Input.keyDown = KeyCode.None;
 			Screen.width = 1280;
 			Screen.height = 720;
 			Application.platform = RuntimePlatform.WindowsEditor;

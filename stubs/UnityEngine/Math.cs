@@ -163,7 +163,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		internal static System.Random generator = new System.Random ();
+		private static System.Random generator = new System.Random ();
 
 		/// <summary>
 		/// The upper bound is excluded.
