@@ -67,12 +67,12 @@ public static class Host
 	private static void Tap (string name, params TouchPhase[] phases)
 	{
 		Engine.Frame ();
-		GameObject hud = GameObject.FindGameObjectWithTag ("HUDCamera");
-		if (Find (name) == null || hud == null) {
+		GameObject hud = GameObject.FindGameObjectWithTag ("HUDCamera"), target = Find (name);
+		if (target == null || hud == null) {
 			Console.WriteLine ("no object " + name);
 			return;
 		}
-		Vector3 at = hud.GetComponent<Camera> ().WorldToScreenPoint (Find (name).transform.position);
+		Vector3 at = hud.GetComponent<Camera> ().WorldToScreenPoint (target.transform.position);
 		foreach (TouchPhase phase in phases)
 			Touch (new Vector2 (at.x, at.y), phase);
 	}
