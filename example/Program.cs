@@ -227,7 +227,7 @@ public static class Host
 			field.SetValue (paths, Path (field.Name, -20, 130, 20, 130));
 
 		GameLogic logic = Obj ("gameLogic", null, 0, 0, 150).AddComponent<GameLogic> ();
-		logic.prefebList = new[] { Obj ("prefeb1", null, -30, 0, 150), Obj ("prefeb2", null, -30, 0, 150) };
+		logic.prefebList = new[] { Engine.Prefab ("prefeb1"), Engine.Prefab ("prefeb2") };
 		logic.percentageList = new float[2];
 		logic.selectedPath = Path ("selectedPath", -30, 150, 30, 150);
 

@@ -28,6 +28,8 @@ public class GameLogic : MonoBehaviour {
 		if(count % 10 == 0 && nowCreated < prefebList.Length) {
 
 			l = (GameObject)Instantiate(prefebList[nowCreated], prefebList[nowCreated].transform.position, prefebList[nowCreated].transform.rotation);
+			// The list keeps the spawned instance, so the loop below moves it and not the prefab.
+			prefebList[nowCreated] = l;
 			nowCreated++;
 		}
 
@@ -39,7 +41,7 @@ public class GameLogic : MonoBehaviour {
 			// Each frame advances path position by 0.003, so a full path takes about 333 frames.
 			percentageList[i] = percentageList[i] + speed;
 			iTween.PutOnPath(prefebList[i], selectedPath, percentageList[i]);
-			transform.LookAt(iTween.PointOnPath(selectedPath, percentageList[i] + speedtoAdded));
+			prefebList[i].transform.LookAt(iTween.PointOnPath(selectedPath, percentageList[i] + speedtoAdded));
 		}
 
 	}

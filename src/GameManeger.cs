@@ -132,6 +132,8 @@ public class GameManeger : MonoBehaviour {
 
 	private void boolGameOver()
 	{
+		// GameTimer queues this on every frame of the last second; the first run drops the rest.
+		CancelInvoke("boolGameOver");
 		AdNetworkID_Android.LoadAdNetworks();
 		AdMob.showInterstitial();
 		Debug.Log("### Ads    Loaded AdNetworks");

@@ -55,9 +55,9 @@ public class LevelSelection : MonoBehaviour {
 	void Start () {
 		// this is default setup for saved score values
 		PlayerPrefs.SetInt("score", 1);
-		// Every time this menu starts, the saved best score becomes 100 and the total score 0.
-		PlayerPrefs.SetInt("best_score", 100);
-		PlayerPrefs.SetInt("total_score", 0);
+		// Best score 100 and total score 0 are stored only while nothing has been saved under them.
+		if(!PlayerPrefs.HasKey("best_score")) PlayerPrefs.SetInt("best_score", 100);
+		if(!PlayerPrefs.HasKey("total_score")) PlayerPrefs.SetInt("total_score", 0);
 
 		// basic setup for displaying each layer.
 		levelOneDialog.SetActive(false);

@@ -90,11 +90,15 @@ public class GameTests
 		Run ("click backBtn");
 		Assert.Equal (1, Lines ("load Splash"));
 		Host.Start ("LevelSelection");
+		PlayerPrefs.SetInt ("best_score", 5);
+		PlayerPrefs.SetInt ("total_score", 7);
 		GameObject popup = Find ("levelOneDialog"), loading = Find ("loadingDialog");
 		Run ("click levelOne", "click goHuntBtn1");
 		Assert.False (popup.activeSelf);
 		Assert.True (loading.activeSelf);
 		Assert.Equal (1, Lines ("load Level_1"));
+		Assert.Equal (5, PlayerPrefs.GetInt ("best_score"));
+		Assert.Equal (7, PlayerPrefs.GetInt ("total_score"));
 		Assert.Empty (Engine.scene);
 	}
 
@@ -407,7 +411,10 @@ public class GameTests
 		Assert.NotNull (Find ("prefeb1(Clone)"));
 		Run ("wait 0.5");
 		Assert.NotNull (Find ("prefeb2(Clone)"));
-		Assert.Equal (iTween.PointOnPath (logic.selectedPath, logic.percentageList[0]), Find ("prefeb1").transform.position);
+		Transform spawned = Find ("prefeb1(Clone)").transform;
+		Assert.Equal (iTween.PointOnPath (logic.selectedPath, logic.percentageList[0]), spawned.position);
+		Assert.Equal (Quaternion.LookRotation (new Vector3 (1, 0, 0)), spawned.rotation);
+		Assert.Equal (Quaternion.identity, logic.transform.rotation);
 		Assert.True (logic.percentageList[0] > logic.percentageList[1] && logic.percentageList[1] > 0);
 	}
 

@@ -123,6 +123,11 @@ namespace UnityEngine
 		{
 			Engine.invokes.Add ((this, methodName, Time.timeSinceLevelLoad + time));
 		}
+
+		public void CancelInvoke (string methodName)
+		{
+			Engine.invokes.RemoveAll (i => i.target == this && i.method == methodName);
+		}
 	}
 
 	/// <summary>
@@ -219,8 +224,7 @@ namespace UnityEngine
 				Call (c, "Update");
 			}
 			foreach (var i in invokes.Where (i => i.time <= Time.timeSinceLevelLoad).ToList ()) {
-				invokes.Remove (i);
-				if (!i.target.destroyed && !i.target.gameObject.destroyed)
+				if (invokes.Remove (i) && !i.target.destroyed && !i.target.gameObject.destroyed)
 					Call (i.target, i.method);
 			}
 			Input.touches = new Touch[0];

@@ -66,6 +66,11 @@ namespace UnityEngine
 		{
 			values[key] = value;
 		}
+
+		public static bool HasKey (string key)
+		{
+			return values.ContainsKey (key);
+		}
 	}
 
 	/// <summary>
