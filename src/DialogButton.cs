@@ -70,7 +70,7 @@ public class DialogButton : MonoBehaviour {
 		// adjusted size: with scale 1.333 and offset 0.1 the pressed scale is 1.233.
 		px = transform.localScale.x;
 		py = transform.localScale.y;
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer ;
+		render = gameObject.GetComponent<SpriteRenderer>();
 
 	}
 	

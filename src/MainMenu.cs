@@ -15,9 +15,9 @@ public class MainMenu : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Start assumes each button object has a DialogButton component.
-		playButton.GetComponent<DialogButton>().TouchDown_Click_Event +=new System.Action<GameObject>(startGame);
-		moreButton.GetComponent<DialogButton>().TouchDown_Click_Event +=new System.Action<GameObject>(moreGame);
-		rateUsButton.GetComponent<DialogButton>().TouchDown_Click_Event +=new System.Action<GameObject>(RateUS);
+		playButton.GetComponent<DialogButton>().TouchDown_Click_Event += startGame;
+		moreButton.GetComponent<DialogButton>().TouchDown_Click_Event += moreGame;
+		rateUsButton.GetComponent<DialogButton>().TouchDown_Click_Event += RateUS;
 		// PlayerPrefs.GetInt returns 0 for a missing key, so only a launch that has already stored
 		// FirstRun as 1 skips the reset; otherwise total_score is set to 0.
 		if(PlayerPrefs.GetInt("FirstRun") == 1){
@@ -33,8 +33,8 @@ public class MainMenu : MonoBehaviour {
 	
 	void startGame(GameObject sender){
 		// The loading dialog is shown before the splash panel is hidden and the level is loaded.
-		loadingDialog.gameObject.SetActive(true);
-		splashDialog.gameObject.SetActive(false);
+		loadingDialog.SetActive(true);
+		splashDialog.SetActive(false);
 		Application.LoadLevel("level_6");
 	}
 	

@@ -24,12 +24,12 @@ public class PauseScript : MonoBehaviour {
 		// The sound button sprite mirrors this object's own AudioSource mute flag, which acts as
 		// the game-wide sound state.
 		if (audio.mute) {
-			SpriteRenderer sr = (SpriteRenderer) this.soundButton.transform.GetComponent<SpriteRenderer>();
+			SpriteRenderer sr = this.soundButton.transform.GetComponent<SpriteRenderer>();
 			
 			sr.sprite = Resources.Load("sound_off_button",typeof(Sprite)) as Sprite;
 			
 		} else {
-			SpriteRenderer sr = (SpriteRenderer) this.soundButton.transform.GetComponent<SpriteRenderer>();
+			SpriteRenderer sr = this.soundButton.transform.GetComponent<SpriteRenderer>();
 			
 			sr.sprite = Resources.Load("sound_on_button",typeof(Sprite)) as Sprite;
 			
@@ -68,7 +68,7 @@ public class PauseScript : MonoBehaviour {
 			}
 			audio.mute = false;
 			
-			SpriteRenderer sr1 = (SpriteRenderer) this.soundButton.transform.GetComponent<SpriteRenderer>();
+			SpriteRenderer sr1 = this.soundButton.transform.GetComponent<SpriteRenderer>();
 			
 			sr1.sprite = Resources.Load("sound_on_button",typeof(Sprite)) as Sprite;
 		} else {
@@ -76,7 +76,7 @@ public class PauseScript : MonoBehaviour {
 				sounds[i].Pause();
 			}
 			
-			SpriteRenderer sr = (SpriteRenderer) this.soundButton.transform.GetComponent<SpriteRenderer>();
+			SpriteRenderer sr = this.soundButton.transform.GetComponent<SpriteRenderer>();
 			
 			sr.sprite = Resources.Load("sound_off_button",typeof(Sprite)) as Sprite;
 			audio.mute = true;

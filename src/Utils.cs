@@ -47,7 +47,7 @@ public class Utils
 		/// Rescales x from the 960x640 aspect to the current one; on 1920x1080, x 3 becomes 3 *
 		/// 640/960 * 1.778, about 3.56.
 		/// </summary>
-		public static UnityEngine.Vector3 getVector3(UnityEngine.Vector3 vect) {
+		public static Vector3 getVector3(Vector3 vect) {
 			
 		
 			vect.x = ((vect.x * 640.0f)/960.0f)*Screen.width/Screen.height;
@@ -65,12 +65,12 @@ public class Utils
 			
 			float newScaleX = ((scaleX*640.0f)/960.0f)*Screen.width/Screen.height;
 			
-			obj.localScale = new UnityEngine.Vector3(newScaleX,obj.localScale.y,obj.localScale.z);
+			obj.localScale = new Vector3(newScaleX,obj.localScale.y,obj.localScale.z);
 			
 			float posX = obj.localPosition.x;
 			
 			float newPosX = ((posX*640.0f)/960.0f)*Screen.width/Screen.height;
-			obj.localPosition = new UnityEngine.Vector3(newPosX,obj.localPosition.y,obj.localPosition.z);
+			obj.localPosition = new Vector3(newPosX,obj.localPosition.y,obj.localPosition.z);
 		}
 		
 		public static float getMultiObjectX(Transform obj) {

@@ -60,7 +60,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -108,7 +107,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public AudioSource audio { get { return GetComponent<AudioSource> (); } }
-		public Renderer renderer { get { return GetComponent<Renderer> (); } }
 		public Animation animation { get { return GetComponent<Animation> (); } }
 
 		public T GetComponent<T> () where T : Component

@@ -206,9 +206,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Renderer : Component { }
-
-	public class SpriteRenderer : Renderer
+	public class SpriteRenderer : Component
 	{
 		public Sprite sprite;
 	}
