@@ -126,7 +126,6 @@ public class DialogButton : MonoBehaviour {
 			Ray touchedPoint=cam.ScreenPointToRay(Input.mousePosition);
 			
 			RaycastHit hit;
-			Vector2 pt = new Vector2(Input.mousePosition.x,Screen.height - Input.mousePosition.y);
 			
 			// Android reads every touch; all other platforms, the editor included, use the left
 			// mouse button.
@@ -339,19 +338,10 @@ public class DialogButton : MonoBehaviour {
 		float newScaleXDividend = currScaleX * DefaultScreenHeight/DefaultScreenWidth ;
 		float newScaleXDivisor = currentX/currentY;
 
-		float newScaleYDividend = currScaleY * DefaultScreenWidth/DefaultScreenHeight ;
-		float newScaleYDivisor = currentX/currentY;
-
 		//New Scale Calc Maintaining Aspect Ratio
 
 		float newScaleXDividendMAR = currScaleY * DefaultScreenHeight/DefaultScreenWidth ;
 		float newScaleXDivisorMAR = currentX/currentY;
-
-		float newScaleYDividendMAR = currScaleY * DefaultScreenWidth /DefaultScreenHeight ;
-		float newScaleYDivisorMAR = currentY/currentX;
-
-		float newScaleYDividendMAR2 = currScaleY * DefaultScreenHeight/DefaultScreenWidth ;
-		float newScaleYDivisorMAR2 = currentY/currentX;
 		
 		// Assign new Scale
 		if(MultiresScale )

@@ -21,15 +21,12 @@ public class GameLogic : MonoBehaviour {
 	void Update () {
 		count++;
 
-		GameObject l = null;
-
 		// Every tenth frame spawns the next prefab until all exist; percentageList must be at
 		// least as long.
 		if(count % 10 == 0 && nowCreated < prefebList.Length) {
 
-			l = (GameObject)Instantiate(prefebList[nowCreated], prefebList[nowCreated].transform.position, prefebList[nowCreated].transform.rotation);
 			// The list keeps the spawned instance, so the loop below moves it and not the prefab.
-			prefebList[nowCreated] = l;
+			prefebList[nowCreated] = (GameObject)Instantiate(prefebList[nowCreated], prefebList[nowCreated].transform.position, prefebList[nowCreated].transform.rotation);
 			nowCreated++;
 		}
 

@@ -192,8 +192,8 @@ public class GameManeger : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("best_score", AS_Bullet.oldPoints);
 		}
-		gameOverYourScoreText.GetComponent<TextMesh>().text = string.Format("" + AS_Bullet.oldPoints);
-		gameOverBestScoreText.GetComponent<TextMesh>().text = string.Format("" + PlayerPrefs.GetInt("best_score"));
+		gameOverYourScoreText.GetComponent<TextMesh>().text = AS_Bullet.oldPoints.ToString();
+		gameOverBestScoreText.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("best_score").ToString();
 		PlayerPrefs.SetInt("total_score", (lastAddPoints + AS_Bullet.oldPoints));
 
 		gORetryBtn.GetComponent<DialogButton>().TouchDown_Click_Event += RetryGame;
@@ -224,7 +224,7 @@ public class GameManeger : MonoBehaviour {
 	}
 
 	private void increasePoints() {
-		textofPoints.GetComponent<TextMesh>().text = string.Format("" + AS_Bullet.oldPoints);
+		textofPoints.GetComponent<TextMesh>().text = AS_Bullet.oldPoints.ToString();
 	}
 	//Hide Every Elements
 	private void hideEveryElelment(){
