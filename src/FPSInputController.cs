@@ -23,7 +23,7 @@ public class FPSInputController : MonoBehaviour
 	/// </summary>
 	public static bool pauseBool;
 
-	public static bool levelComplete = true;
+	public static bool levelRunning = true;
 
 	// Use this for initialization
 	void Start ()
@@ -64,9 +64,9 @@ public class FPSInputController : MonoBehaviour
 
 
 		// Runs every frame, so this flag overrides any visibility TogglePause sets on
-		// buttonsDialog; with levelComplete true the dialog reappears on the next frame even while
+		// buttonsDialog; with levelRunning true the dialog reappears on the next frame even while
 		// paused.
-		if (levelComplete) {
+		if (levelRunning) {
 			buttonsDialog.SetActive (true);
 		} else {
 			buttonsDialog.SetActive (false);

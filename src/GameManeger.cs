@@ -61,7 +61,7 @@ public class GameManeger : MonoBehaviour {
 			tempTime = 120 ;
 		}
 
-		FPSInputController.levelComplete = true;
+		FPSInputController.levelRunning = true;
 		FPSInputController.pauseBool = false;
 
 	}
@@ -141,7 +141,7 @@ public class GameManeger : MonoBehaviour {
 		GameOver();
 		timerDialog.SetActive(false);
 		scoreDialog.SetActive(false);
-		FPSInputController.levelComplete = false;
+		FPSInputController.levelRunning = false;
 		if ( gunCam != null )
 		{
 			Destroy(gunCam);
@@ -162,7 +162,7 @@ public class GameManeger : MonoBehaviour {
 		LevelComplete();
 		timerDialog.SetActive(false);
 		scoreDialog.SetActive(false);
-		FPSInputController.levelComplete = false;
+		FPSInputController.levelRunning = false;
 		if ( gunCam != null )
 		{
 			Destroy(gunCam);

@@ -262,14 +262,14 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ButtonsDialogFollowsLevelComplete ()
+	public void ButtonsDialogFollowsLevelRunning ()
 	{
 		Host.Start ("level_6");
 		Run ("wait 0.1");
-		FPSInputController.levelComplete = false;
+		FPSInputController.levelRunning = false;
 		Run ("wait 0.1");
 		Assert.False (Find ("buttonsDialog").activeSelf);
-		FPSInputController.levelComplete = true;
+		FPSInputController.levelRunning = true;
 		Run ("wait 0.1");
 		Assert.True (Find ("buttonsDialog").activeSelf);
 	}
